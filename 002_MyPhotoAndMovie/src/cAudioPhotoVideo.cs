@@ -241,6 +241,7 @@ public class cAudioPhotoVideo
         try
         {
             RC = 0;
+            audio = MP1;
             fAudioEnded = false;
             fAudioOn = true;
             audio.URL = FileName;

@@ -114,8 +114,8 @@ class cFileExplorer
         try
         {
             DirectoryInfo dirs;
-            char[] splitter = { '\\' };
-            // FullPath uses the tree's PathSeparator, which defaults to a backslash.
+            char[] splitter = { Path.DirectorySeparatorChar };
+            // FullPath uses the tree's PathSeparator, which the dialog sets to the same separator.
             string[] parent = parentNode.FullPath.Split(splitter);
 
             string foldname = "";
@@ -141,7 +141,7 @@ class cFileExplorer
                 }
                 for (int i = 1; i < parent.Length; i++)
                 {
-                    foldname = foldname + parent[i] + "\\";
+                    foldname = foldname + parent[i] + Path.DirectorySeparatorChar;
                 }
                 parentNode.Tag = foldname;
                 dirs = new DirectoryInfo(foldname);
@@ -209,12 +209,12 @@ class cFileExplorer
                 // PhotoStartupDir takes precedence, and PhotoDir2 is used when it is empty.
                 if (pStart == "") pStart = G.PhotoDir2;
                 // Every folder on the path to the start directory is expanded, and pNode ends at
-                // the deepest one. Only an exact match, with a trailing backslash, is selected.
+                // the deepest one. Only an exact match, with a trailing separator, is selected.
                 if (pStart.ToUpper().IndexOf(dirInfo.FullName.ToUpper()) >= 0)
                 {
                     directoryNode.Expand();
                     pNode = directoryNode;
-                    if(pStart.ToUpper() == dirInfo.FullName.ToUpper() + "\\")
+                    if(pStart.ToUpper() == dirInfo.FullName.ToUpper() + Path.DirectorySeparatorChar)
                         tv.SelectedNode = directoryNode;
                 }
             }

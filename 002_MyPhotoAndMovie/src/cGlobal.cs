@@ -26,7 +26,7 @@ public class cGlobal
 	/// Taken from the working directory when the object is built, so a later change of directory
 	/// does not move it.
 	/// </summary>
-	public string PhotoDir2 = Directory.GetCurrentDirectory() + @"\Photos\";
+	public string PhotoDir2 = Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "Photos" + Path.DirectorySeparatorChar;
 	string RegeditName = "BrinoLio Photo Movie Album V8.5";
 	public string PhotoStartupDir = "";  //파일이 20만개 넘으니 Runtime Error가 발생됨.
 	public string PhotoFirstDir = "";	// 2019-01-22 "10 Year photos merged" program에서 이 폴더를 사용중 임. 프로그램 왔다갔다 사용할 때는 이 폴더를 유지해 준다.
@@ -63,7 +63,7 @@ public class cGlobal
 	public bool fRandomize = false;
 	public bool fChooseFolder = false;
 
-	public string MusicDir = Directory.GetCurrentDirectory() + @"\MP3\"; // default folder
+	public string MusicDir = Directory.GetCurrentDirectory() + Path.DirectorySeparatorChar + "MP3" + Path.DirectorySeparatorChar; // default folder
 
 	public string strOrderBy = "CreateDate";
 	public string OrigOrderBy = "CreateDate";
@@ -81,6 +81,7 @@ public class cGlobal
 	public int FrameGap = 6;
 
 	public string[] Mediafilters = { "*.jpg", "*.bmp", "*.gif", "*.png", "*.tif", "*.mov", "*.wmv", "*.avi", "*.mpg", "*.mp4", "*.vob", "*.jpeg" };
+	string[] Audiofilters = new string[] { "*.mp3", "*.wav", "*.m4a", "*.wma", "*.mid", "*.aac", "*.aiff", "*.flac" };
 
 	// 동일한 에러 메시지에 대하여 반복 저장을 피하기 위해
 	string saveMsg = "";
@@ -128,6 +129,22 @@ public class cGlobal
 		}
 
 		return false;
+	}
+
+	public bool AudioFileExist(string tPath)
+	{
+
+		ArrayList SongFiles2 = new ArrayList();
+		if (Directory.Exists(tPath))
+		{
+			foreach (var filter in Audiofilters)
+			{
+				SongFiles2.AddRange(Directory.GetFiles(tPath, filter, SearchOption.AllDirectories));
+				if (SongFiles2.Count > 0) return true;
+			}
+		}
+		return false;
+
 	}
 
 
@@ -329,12 +346,12 @@ public class cGlobal
 				{
 					if (st == -1)
 					{
-						// DirectoryInfo.FullName has no trailing backslash while PhotoStartupDir
+						// DirectoryInfo.FullName has no trailing separator while PhotoStartupDir
 						// is compared with one.
-						s = DI.FullName + @"\";
+						s = DI.FullName + Path.DirectorySeparatorChar;
 						if (s == PhotoStartupDir) st = TotalDirCnt;
 					}
-					// Stored without the trailing backslash.
+					// Stored without the trailing separator.
 					PhotoDirs[TotalDirCnt++] = DI.FullName;
 				}
 			}
@@ -503,6 +520,8 @@ public class cGlobal
 		RegistryKey rk = Registry.CurrentUser;
 		rk = rk.CreateSubKey(@"Software\" + RegeditName + @"\" + Key);
 		rk.SetValue(SubKey, StrValue);
+		// Close writes the value out at once; Mono keeps it in memory for a while otherwise.
+		rk.Close();
 	}
 
 	public void GetRegistry2(string Key, string SubKey, ref string StrValue)
@@ -518,6 +537,8 @@ public class cGlobal
 		RegistryKey rk = Registry.CurrentUser;
 		rk = rk.CreateSubKey(@"Software\VB and VBA Program Settings\" + RegeditName + @"\" + Key);
 		rk.SetValue(SubKey, StrValue);
+		// Close writes the value out at once; Mono keeps it in memory for a while otherwise.
+		rk.Close();
 	}
 
 }

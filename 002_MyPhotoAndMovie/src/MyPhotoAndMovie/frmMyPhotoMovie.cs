@@ -158,14 +158,14 @@ namespace MyPhotoAndMovie
                     if (temp.IndexOf("Order=") == 0)
                         xOrder = temp.Substring(6);
                 }
-                // "!!" in Subject stands for a backslash.
-                xSubject = xSubject.Replace("!!", "\\");
+                // "!!" in Subject stands for a path separator.
+                xSubject = xSubject.Replace("!!", Path.DirectorySeparatorChar.ToString());
                 if (xAlbumOrSubject == "A")
                 {
                     // Album mode shows the folder and all its subfolders. Subject must have a
                     // parent folder, since Parent is read.
                     rootDir = new DirectoryInfo(xSubject);
-                    G.PhotoDir2 = rootDir.Parent.FullName + "\\";
+                    G.PhotoDir2 = rootDir.Parent.FullName + Path.DirectorySeparatorChar;
                     G.PhotoStartupDir = xSubject;
                     // Subject is joined directly to Item, so it must end with a separator.
                     G.LastDisplayFullName = xSubject + xItem;
@@ -417,7 +417,8 @@ namespace MyPhotoAndMovie
                 btnBrowse.Left = this.Width - btnExit.Width - btnStartStop.Width - cobSize.Width - btnDisplayMode.Width - cobSpeed.Width - btnNext.Width - btnPrev.Width - btnBrowse.Width;
                 btnMusic.Top = btnExit.Top;
                 btnMusic.Left = this.Width - btnExit.Width - btnStartStop.Width - cobSize.Width - btnDisplayMode.Width - cobSpeed.Width - btnNext.Width - btnPrev.Width - btnBrowse.Width - btnMusic.Width;
-                if (fMusicOn)
+                // frmMusic is created only when no arguments were given.
+                if (fMusicOn && !fFromAlbum)
                     frmMusic.Show();
             }
             // This keeps the SelectedIndex change below from re-entering through
@@ -514,7 +515,9 @@ namespace MyPhotoAndMovie
                     ((System.ComponentModel.ISupportInitialize)(xMP[idx])).BeginInit();
                     this.Controls.Add(xMP[idx]);
                     ((System.ComponentModel.ISupportInitialize)(xMP[idx])).EndInit();
-                    this.Controls.Add(xPanel[idx]);
+                    // Adding the panel again sends it to the back on .NET; Mono ignores a second
+                    // add, so the frame is sent back here.
+                    xPanel[idx].SendToBack();
                     xPanel[idx].Width = cellWidth;
                     xPanel[idx].Height = cellHeight;
                     xPanel[idx].BackColor = Color.FromArgb((int)G.fRed, (int)G.fGreen, (int)G.fBlue);
@@ -812,7 +815,8 @@ namespace MyPhotoAndMovie
             // Special rule for every page
             if (!f1stPage && !fVideoFound)
             {
-                savX = x;
+                // savX keeps the last file placed; the look-ahead starts again from xAhead.
+                int xAhead = x;
                 for (i = PicCnt; i < PicCnt + PicCntPlus; i++)
                 {
                     x = Get_Next_ItemIdx(x);
@@ -820,7 +824,7 @@ namespace MyPhotoAndMovie
                         fVideoFound = true;
                     x++;
                 }
-                x = savX;
+                x = xAhead;
             }
 
             // On the first page, or when a video was seen, staging is discarded, the grid is
@@ -854,8 +858,12 @@ namespace MyPhotoAndMovie
                         V[i].PlayPhotoVideo(fFitImage, xPanel[i], xPic[i], xMP[i], G.PhotoFiles[x], ref ErrCode, ref xErrMsg);
                         savX = x;
                         x++;
+                        // The file that failed is skipped: the same cell takes the next one.
                         if (ErrCode != 0)
+                        {
                             i--;
+                            continue;
+                        }
                         if (V[i].fVideoOn)
                             ErrCode = 0;
                     }
@@ -888,7 +896,8 @@ namespace MyPhotoAndMovie
                     G.PhotoCnt++;
                     i--; 
                     x++;
-                    G.WriteErrorLog("Unexpected Error at timer2_Tick 1 for " + G.PhotoFiles[i] + " -> " + ex.Message);
+                    G.WriteErrorLog("Unexpected Error at timer2_Tick 1 for " + G.PhotoFiles[savX] + " -> " + ex.Message);
+                    continue;
                 }
                 // Only the first two videos on a page play with sound. videoCnt 0 and 1 stay
                 // unmuted; later videos are muted.
@@ -1170,7 +1179,7 @@ namespace MyPhotoAndMovie
                 frmMusic.Dispose();
             x = savX;
             G.SaveToRegistry("SlideShow", "LastDisplayFullName", G.PhotoFiles[x]);
-            xPath = new FileInfo(G.PhotoFiles[x]).Directory.FullName + "\\";
+            xPath = new FileInfo(G.PhotoFiles[x]).Directory.FullName + Path.DirectorySeparatorChar;
             xDisplayFullName = new FileInfo(G.PhotoFiles[x]).Name;
             G.SaveToRegistry("SlideShow", "StartupPath", xPath);
             G.SaveToRegistry2("SlideShow", "StartupPath", xPath);

@@ -122,6 +122,7 @@ namespace MyPhotoAndMovie
             this.trwFileExplorer.Location = new System.Drawing.Point(13, 13);
             this.trwFileExplorer.Margin = new System.Windows.Forms.Padding(4);
             this.trwFileExplorer.Name = "trwFileExplorer";
+            this.trwFileExplorer.PathSeparator = System.IO.Path.DirectorySeparatorChar.ToString();
             this.trwFileExplorer.Size = new System.Drawing.Size(699, 695);
             this.trwFileExplorer.TabIndex = 5;
             this.trwFileExplorer.BeforeExpand += new System.Windows.Forms.TreeViewCancelEventHandler(this.trwFileExplorer_BeforeExpand);

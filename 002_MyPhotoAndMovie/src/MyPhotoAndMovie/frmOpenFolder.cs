@@ -81,7 +81,7 @@ namespace MyPhotoAndMovie
                 return; // no updates for G.PhotoDir2
             }
 
-            G.PhotoDir2 = tPath + @"\";
+            G.PhotoDir2 = tPath + Path.DirectorySeparatorChar;
             G.PhotoStartupDir = ""; // it means: start anywhere
             G.fAllSubFolders = false;
             G.fRandomize = false;
@@ -95,11 +95,11 @@ namespace MyPhotoAndMovie
             if (rSelectedFolder.Checked) G.fAllSubFolders = true;   // Parent folder mode.
             if (rStartFromFolder.Checked)    // Start from Folder mode.
             {
-                G.PhotoStartupDir = tPath + @"\";                                               // Folder to Start
+                G.PhotoStartupDir = tPath + Path.DirectorySeparatorChar;                                               // Folder to Start
                 // Start-from-folder mode opens the parent as the album and starts at the selected
                 // folder. For tPath "C:\Photos\Trips", PhotoStartupDir is "C:\Photos\Trips\" and
                 // PhotoDir2 is "C:\Photos\".
-                G.PhotoDir2 = new System.IO.FileInfo(G.PhotoStartupDir).Directory.Parent.FullName + @"\";  // Parent folder
+                G.PhotoDir2 = new System.IO.FileInfo(G.PhotoStartupDir).Directory.Parent.FullName + Path.DirectorySeparatorChar;  // Parent folder
                 G.fAllSubFolders = true;
             }
             trwFileExplorer.Focus();
@@ -145,12 +145,11 @@ namespace MyPhotoAndMovie
             rStartFromFolder.Text = "Starting from the selected folder";
             if (tPath == "file")
             {
-                // FullPath joins a root text ending in a backslash with another separator, so
-                // "C:\" + "Photos" gives "C:\\Photos". Collapse it to one.
-                tPath = trwFileExplorer.SelectedNode.FullPath.Replace(@"\\", @"\");
-                // Split "C:\Photos\a.jpg" into the name "a.jpg" and the folder "C:\Photos".
-                G.LastDisplayFullName = tPath.Substring(tPath.LastIndexOf(@"\") + 1);
-                tPath = tPath.Substring(0, tPath.LastIndexOf(@"\"));
+                // The file's folder is the Tag that EnumerateDirectory gave its parent node;
+                // FullPath starts with the root's text, which is no folder under Desktop,
+                // Documents or MyPictures.
+                tPath = trwFileExplorer.SelectedNode.Parent.Tag.ToString();
+                G.LastDisplayFullName = trwFileExplorer.SelectedNode.Text;
 
                 // picture preview
                 pic1.Visible = false;
@@ -159,7 +158,7 @@ namespace MyPhotoAndMovie
                 {
                     rSelectedFolder.Text += " (from this image)";
                     rStartFromFolder.Text += " (from this image)";
-                    pic1.Image = Image.FromFile(trwFileExplorer.SelectedNode.FullPath.Replace(@"\\", @"\"));
+                    pic1.Image = Image.FromFile(Path.Combine(tPath, G.LastDisplayFullName));
                     pic1.Visible = true;
                 }
 
@@ -167,7 +166,7 @@ namespace MyPhotoAndMovie
                 {
                     rSelectedFolder.Text += " (from this video)";
                     rStartFromFolder.Text += " (from this video)";
-                    MP1.URL = trwFileExplorer.SelectedNode.FullPath.Replace(@"\\", @"\");
+                    MP1.URL = Path.Combine(tPath, G.LastDisplayFullName);
                     // The player takes the picture box's place and size.
                     MP1.Location = pic1.Location;
                     MP1.Width = pic1.Width;
