@@ -1,0 +1,163 @@
+using System;
+using System.Diagnostics;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using Xunit;
+
+// The program's settings, its error log (in the working directory) and the screen are shared.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Folders of solid-colour pictures for the tests, and what the screen shows.
+/// </summary>
+static class Album
+{
+    public static string NewFolder()
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "mpm-" + Guid.NewGuid().ToString("N").Substring(0, 10));
+        Directory.CreateDirectory(dir);
+        return dir;
+    }
+
+    /// <summary>
+    /// PNG bytes whatever the name, so the colours stay exact; the program reads the content.
+    /// </summary>
+    public static string Picture(string dir, string name, Color color, int width = 64, int height = 48)
+    {
+        Directory.CreateDirectory(dir);
+        string path = Path.Combine(dir, name);
+        using (var bmp = new Bitmap(width, height))
+        {
+            using (var g = Graphics.FromImage(bmp))
+                g.Clear(color);
+            bmp.Save(path, ImageFormat.Png);
+        }
+        return path;
+    }
+
+    public static string File(string dir, string name, int bytes)
+    {
+        Directory.CreateDirectory(dir);
+        string path = Path.Combine(dir, name);
+        System.IO.File.WriteAllBytes(path, new byte[bytes]);
+        return path;
+    }
+
+    /// <summary>
+    /// The number of screen pixels of exactly this colour.
+    /// </summary>
+    public static int OnScreen(Color color)
+    {
+        Rectangle bounds = Screen.PrimaryScreen.Bounds;
+        using (var bmp = new Bitmap(bounds.Width, bounds.Height, PixelFormat.Format32bppArgb))
+        {
+            using (var g = Graphics.FromImage(bmp))
+                g.CopyFromScreen(0, 0, 0, 0, bounds.Size);
+            BitmapData data = bmp.LockBits(new Rectangle(Point.Empty, bounds.Size), ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
+            var pixels = new int[bounds.Width * bounds.Height];
+            System.Runtime.InteropServices.Marshal.Copy(data.Scan0, pixels, 0, pixels.Length);
+            bmp.UnlockBits(data);
+            int rgb = color.ToArgb() & 0xFFFFFF;
+            return pixels.Count(p => (p & 0xFFFFFF) == rgb);
+        }
+    }
+
+    public static bool WaitFor(Func<bool> condition, int milliseconds = 15000)
+    {
+        var watch = Stopwatch.StartNew();
+        while (watch.ElapsedMilliseconds < milliseconds)
+        {
+            if (condition()) return true;
+            Thread.Sleep(200);
+        }
+        return condition();
+    }
+
+    /// <summary>
+    /// Runs the message loop of this thread for a while, as the program's own loop would.
+    /// </summary>
+    public static void Pump(int milliseconds)
+    {
+        var watch = Stopwatch.StartNew();
+        while (watch.ElapsedMilliseconds < milliseconds)
+        {
+            Application.DoEvents();
+            Thread.Sleep(20);
+        }
+    }
+}
+
+/// <summary>
+/// The built program started as a user starts it, in its own process with a home of its own (Mono
+/// keeps the program's registry there), on the tests' display; keys come through xdotool.
+/// </summary>
+sealed class ProgramRun : IDisposable
+{
+    public readonly string Home = Album.NewFolder();
+    private Process process;
+
+    public void Start(string workDir, params string[] args)
+    {
+        string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MyPhotoAndMovie.exe");
+        var psi = new ProcessStartInfo("mono", "\"" + exe + "\" " + string.Join(" ", args.Select(a => "\"" + a + "\"")))
+        {
+            UseShellExecute = false,
+            WorkingDirectory = workDir,
+        };
+        psi.EnvironmentVariables["HOME"] = Home;
+        process = Process.Start(psi);
+    }
+
+    public void Key(string key)
+    {
+        using (var xdotool = Process.Start(new ProcessStartInfo("xdotool", "key " + key) { UseShellExecute = false }))
+            xdotool.WaitForExit();
+        Thread.Sleep(1000);
+    }
+
+    /// <summary>
+    /// Esc ends the program after it has saved where it stopped.
+    /// </summary>
+    public bool Escape()
+    {
+        Key("Escape");
+        return process.WaitForExit(10000);
+    }
+
+    public bool HasExited { get { return process.HasExited; } }
+
+    public bool WindowShown(string title)
+    {
+        var psi = new ProcessStartInfo("xdotool", "search --name " + title) { UseShellExecute = false, RedirectStandardOutput = true };
+        using (var xdotool = Process.Start(psi))
+        {
+            string found = xdotool.StandardOutput.ReadToEnd();
+            xdotool.WaitForExit();
+            return found.Trim() != "";
+        }
+    }
+
+    /// <summary>
+    /// A value the program saved with SaveToRegistry, read from Mono's registry files.
+    /// </summary>
+    public string Setting(string key, string name)
+    {
+        string file = Path.Combine(Home, ".mono/registry/CurrentUser/software/brinolio photo movie album v8.5", key.ToLower(), "values.xml");
+        if (!System.IO.File.Exists(file)) return null;
+        return XDocument.Load(file).Root.Elements("value").Where(v => (string)v.Attribute("name") == name).Select(v => v.Value).FirstOrDefault();
+    }
+
+    public void Dispose()
+    {
+        if (process != null && !process.HasExited)
+        {
+            process.Kill();
+            process.WaitForExit();
+        }
+    }
+}
