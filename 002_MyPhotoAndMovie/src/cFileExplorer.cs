@@ -133,7 +133,9 @@ class cFileExplorer
                 if (folder == "Documents") folder = "Personal";
                 foreach (Environment.SpecialFolder foldername1 in Enum.GetValues(typeof(Environment.SpecialFolder)))
                 {
-                    if (foldername1.ToString() == folder)
+                    // Personal and MyDocuments share a value, and Mono names it MyDocuments, so
+                    // the name is parsed rather than compared.
+                    if (foldername1 == (Environment.SpecialFolder)Enum.Parse(typeof(Environment.SpecialFolder), folder))
                     {
                         foldname = Environment.GetFolderPath(foldername1);
                         break;
