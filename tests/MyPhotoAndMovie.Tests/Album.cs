@@ -49,15 +49,15 @@ static class Album
     }
 
     /// <summary>
-    /// The number of screen pixels of exactly this colour.
+    /// The number of screen pixels of exactly this colour, on the whole screen or in an area of it.
     /// </summary>
-    public static int OnScreen(Color color)
+    public static int OnScreen(Color color, Rectangle area = default(Rectangle))
     {
-        Rectangle bounds = Screen.PrimaryScreen.Bounds;
+        Rectangle bounds = area.IsEmpty ? Screen.PrimaryScreen.Bounds : area;
         using (var bmp = new Bitmap(bounds.Width, bounds.Height, PixelFormat.Format32bppArgb))
         {
             using (var g = Graphics.FromImage(bmp))
-                g.CopyFromScreen(0, 0, 0, 0, bounds.Size);
+                g.CopyFromScreen(bounds.X, bounds.Y, 0, 0, bounds.Size);
             BitmapData data = bmp.LockBits(new Rectangle(Point.Empty, bounds.Size), ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
             var pixels = new int[bounds.Width * bounds.Height];
             System.Runtime.InteropServices.Marshal.Copy(data.Scan0, pixels, 0, pixels.Length);
@@ -130,6 +130,28 @@ sealed class ProgramRun : IDisposable
     }
 
     public bool HasExited { get { return process.HasExited; } }
+
+    /// <summary>
+    /// Where the largest window of this title is on the screen.
+    /// </summary>
+    public Rectangle Window(string title)
+    {
+        var psi = new ProcessStartInfo("xdotool", "search --name " + title + " getwindowgeometry --shell %@") { UseShellExecute = false, RedirectStandardOutput = true };
+        var found = new Rectangle();
+        using (var xdotool = Process.Start(psi))
+        {
+            var v = new System.Collections.Generic.Dictionary<string, int>();
+            foreach (string line in xdotool.StandardOutput.ReadToEnd().Split('\n').Where(l => l.Contains("=")))
+            {
+                string[] pair = line.Split('=');
+                v[pair[0]] = int.Parse(pair[1]);
+                if (pair[0] == "SCREEN" && v["WIDTH"] * v["HEIGHT"] > found.Width * found.Height)
+                    found = new Rectangle(v["X"], v["Y"], v["WIDTH"], v["HEIGHT"]);
+            }
+            xdotool.WaitForExit();
+        }
+        return found;
+    }
 
     public bool WindowShown(string title)
     {

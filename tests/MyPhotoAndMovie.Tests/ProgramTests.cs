@@ -180,7 +180,7 @@ public class ProgramTests
         using (var run = new ProgramRun())
         {
             run.Start(dir, "AlbumOrSubject=S", Subject(dir), "Size=2", "DisplayMode=Actual", "Speed=1000", "MusicPath=None");
-            Assert.True(Album.WaitFor(() => Album.OnScreen(VideoFace) > 20000 && Album.OnScreen(Red) > Seen));
+            Assert.True(Album.WaitFor(() => Album.OnScreen(VideoFace, run.Window("frmSlideShow")) > 20000 && Album.OnScreen(Red) > Seen));
             Assert.True(Album.WaitFor(() => Album.OnScreen(Green) > Seen && Album.OnScreen(Blue) > Seen));
         }
     }
