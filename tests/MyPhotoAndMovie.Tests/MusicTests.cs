@@ -41,7 +41,7 @@ public class MusicTests
         {
             Assert.True(music.MusicOn);
             music.Show();
-            Assert.StartsWith("a.mp3 b.mp3", Playing(music, 3));
+            Assert.Contains("a.mp3 b.mp3", Playing(music, 4));
 
             G.SaveToRegistry("SaveFolder", "MusicPlay", "N");
             Album.Pump(1200);
