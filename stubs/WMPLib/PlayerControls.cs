@@ -18,7 +18,7 @@ namespace WMPLib
 
     public class PlayerControls
     {
-        private const int Stopped = 1, Paused = 2, Playing = 3, MediaEnded = 8;
+        internal const int Stopped = 1, Paused = 2, Playing = 3, MediaEnded = 8;
         private readonly AxWMPLib.AxWindowsMediaPlayer player;
 
         public PlayerControls(AxWMPLib.AxWindowsMediaPlayer player)
@@ -71,7 +71,7 @@ namespace WMPLib
         {
             get
             {
-                bool playing = player.playState == 3;
+                bool playing = player.playState == PlayerControls.Playing;
                 if (name == "play") return !playing;
                 return (name == "pause" || name == "stop") && playing;
             }

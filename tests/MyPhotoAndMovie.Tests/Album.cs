@@ -153,17 +153,6 @@ sealed class ProgramRun : IDisposable
         return found;
     }
 
-    public bool WindowShown(string title)
-    {
-        var psi = new ProcessStartInfo("xdotool", "search --name " + title) { UseShellExecute = false, RedirectStandardOutput = true };
-        using (var xdotool = Process.Start(psi))
-        {
-            string found = xdotool.StandardOutput.ReadToEnd();
-            xdotool.WaitForExit();
-            return found.Trim() != "";
-        }
-    }
-
     /// <summary>
     /// A value the program saved with SaveToRegistry, read from Mono's registry files.
     /// </summary>

@@ -48,7 +48,7 @@ public class ProgramTests
         {
             run.Start(dir);
             Assert.True(Album.WaitFor(() => Album.OnScreen(Red) > Seen && Album.OnScreen(Green) > Seen));
-            Assert.False(run.WindowShown("frmOpenFolder"));
+            Assert.True(run.Window("frmOpenFolder").IsEmpty);
             run.Key("Right");
             Assert.True(Album.WaitFor(() => Album.OnScreen(Blue) > Seen && Album.OnScreen(Yellow) > Seen));
             Assert.True(run.Escape());
@@ -66,7 +66,7 @@ public class ProgramTests
         using (var run = new ProgramRun())
         {
             run.Start(Album.NewFolder());
-            Assert.True(Album.WaitFor(() => run.WindowShown("frmOpenFolder")));
+            Assert.True(Album.WaitFor(() => !run.Window("frmOpenFolder").IsEmpty));
         }
     }
 
