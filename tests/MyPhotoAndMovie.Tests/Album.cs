@@ -132,11 +132,11 @@ sealed class ProgramRun : IDisposable
     public bool HasExited { get { return process.HasExited; } }
 
     /// <summary>
-    /// Where the largest window of this title is on the screen.
+    /// Where the largest shown window of this title is on the screen.
     /// </summary>
     public Rectangle Window(string title)
     {
-        var psi = new ProcessStartInfo("xdotool", "search --name " + title + " getwindowgeometry --shell %@") { UseShellExecute = false, RedirectStandardOutput = true };
+        var psi = new ProcessStartInfo("xdotool", "search --onlyvisible --name " + title + " getwindowgeometry --shell %@") { UseShellExecute = false, RedirectStandardOutput = true };
         var found = new Rectangle();
         using (var xdotool = Process.Start(psi))
         {

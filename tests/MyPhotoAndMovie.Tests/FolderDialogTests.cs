@@ -10,9 +10,17 @@ using Xunit;
 /// <summary>
 /// The Change Album dialog: cFileExplorer's tree and frmOpenFolder's Choose.
 /// </summary>
-public class FolderDialogTests
+public class FolderDialogTests : IDisposable
 {
     static readonly char Sep = Path.DirectorySeparatorChar;
+
+    /// <summary>
+    /// A disposed dialog's window leaves the shared screen only when this thread's loop runs.
+    /// </summary>
+    public void Dispose()
+    {
+        Album.Pump(100);
+    }
 
     static object Member(object form, string name)
     {

@@ -61,12 +61,21 @@ public class ProgramTests
     }
 
     [Fact]
-    public void WithoutArgumentsOrPhotosTheChangeAlbumDialogOpensFirst()
+    public void WithoutArgumentsOrPhotosTheChangeAlbumDialogOpensFirstAndAfterChooseTheShowTakesKeys()
     {
         using (var run = new ProgramRun())
         {
+            string pictures = Path.Combine(run.Home, "Pictures");
+            Album.Picture(pictures, "a.jpg", Red);
             run.Start(Album.NewFolder());
             Assert.True(Album.WaitFor(() => !run.Window("frmOpenFolder").IsEmpty));
+            // Choose is disabled again one second after the dialog opens.
+            Thread.Sleep(1500);
+            // MyPictures, expanded, its file selected, then Choose.
+            run.Key("Down Down Right Down Tab space");
+            Assert.True(Album.WaitFor(() => run.Window("frmOpenFolder").IsEmpty && Album.OnScreen(Red) > Seen));
+            Assert.True(run.Escape());
+            Assert.Equal(Path.Combine(pictures, "a.jpg"), run.Setting("SlideShow", "LastDisplayFullName"));
         }
     }
 

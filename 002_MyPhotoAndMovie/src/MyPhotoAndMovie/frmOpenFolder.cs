@@ -117,7 +117,7 @@ namespace MyPhotoAndMovie
                 return; // no updates for G.PhotoDir2
             }
             // The chosen folder and options are left in G for the caller to read.
-            Dispose();
+            Close();    // not Dispose(): under Mono a disposed modal dialog keeps the keyboard focus
             Cursor.Current = Cursors.Default;    // back to Normal Cursor
         }
 
