@@ -136,9 +136,9 @@ public class cGlobal
             {
                 // The second OrderBy becomes the primary key, and because LINQ sorting is stable
                 // the first key breaks ties, so files are grouped by folder and ordered by
-                // creation time or name inside each folder. Only "CreateTime" and "Random" sort by
-                // time here; any other value, including the default "CreateDate", sorts by name.
-                if (strOrderBy == "CreateTime" || strOrderBy == "Random") 
+                // creation time or name inside each folder. "CreateTime", the default "CreateDate"
+                // (as in Get_FilesList) and "Random" sort by time; any other value sorts by name.
+                if (strOrderBy == "CreateTime" || strOrderBy == "CreateDate" || strOrderBy == "Random") 
                     sorted =  Directory.GetFiles(PhotoDir2, "*.*", SearchOption.AllDirectories)
                         .Select(fn => new FileInfo(fn)).OrderBy(f => f.CreationTime).OrderBy(f => f.DirectoryName);
                 else    // FileName case
@@ -149,7 +149,7 @@ public class cGlobal
             else
             {
 
-                if (strOrderBy == "CreateTime" || strOrderBy == "Random") 
+                if (strOrderBy == "CreateTime" || strOrderBy == "CreateDate" || strOrderBy == "Random") 
                     sorted = Directory.GetFiles(PhotoDir2, "*.*", SearchOption.TopDirectoryOnly).Select(fn => new FileInfo(fn)).OrderBy(f => f.CreationTime);
                 else    // FileName
                     sorted = Directory.GetFiles(PhotoDir2, "*.*", SearchOption.TopDirectoryOnly).Select(fn => new FileInfo(fn)).OrderBy(f => f.Name);
@@ -196,7 +196,8 @@ public class cGlobal
             PhotoCnt = (DefaultIDx == -1) ? 0 : DefaultIDx;
             if (LastIdx >= 0) PhotoCnt = LastIdx;
         }
-        catch (System.Exception) { PhotoFiles = null; }
+        // A failure leaves no list, counted empty, and is logged.
+        catch (System.Exception e) { PhotoFiles = null; TotalPhotoCnt = PhotoCnt = 0; WriteErrorLog("Unexpected Error : get_SortedFiles - " + PhotoDir2 + ". " + e.Message); }
     }
 
     public void get_SortedFiles2 (bool fAllDirectories)
@@ -256,7 +257,7 @@ public class cGlobal
             PhotoCnt = (DefaultIDx == -1) ? 0 : DefaultIDx;
             if (LastIdx >= 0) PhotoCnt = LastIdx;
         }
-        catch (System.Exception) { PhotoFiles = null; }
+        catch (System.Exception e) { PhotoFiles = null; TotalPhotoCnt = PhotoCnt = 0; WriteErrorLog("Unexpected Error : get_SortedFiles2 - " + PhotoDir2 + ". " + e.Message); }
     }
 
     public  void Get_Folders(string sDir)
@@ -321,6 +322,7 @@ public class cGlobal
             String Def_Msg = e.Message;
             // PhotoDirs may be partly filled when this runs, up to TotalDirCnt entries.
             DirCnt = 0; 
+            WriteErrorLog("Unexpected Error : Get_Folders - " + PhotoDir2 + ". " + Def_Msg);
         }
     
     }
@@ -468,6 +470,7 @@ public class cGlobal
         Microsoft.Win32.RegistryKey rk = Microsoft.Win32.Registry.CurrentUser;
         rk = rk.CreateSubKey("Software\\" + RegeditName + "\\" + Key);
         StrValue = rk.GetValue(SubKey, "").ToString();
+        rk.Close();
     }
 
     public void SaveToRegistry(string Key, string SubKey, string StrValue)
@@ -475,6 +478,7 @@ public class cGlobal
         Microsoft.Win32.RegistryKey rk = Microsoft.Win32.Registry.CurrentUser;
         rk = rk.CreateSubKey("Software\\" + RegeditName + "\\" + Key);
         rk.SetValue(SubKey, StrValue);
+        rk.Close();
     }
 
     /// <summary>
@@ -486,6 +490,7 @@ public class cGlobal
         Microsoft.Win32.RegistryKey rk = Microsoft.Win32.Registry.CurrentUser;
         rk = rk.CreateSubKey("Software\\VB and VBA Program Settings\\" + RegeditName + "\\" + Key);
         StrValue = rk.GetValue(SubKey, "").ToString();
+        rk.Close();
     }
 
     public void SaveToRegistry2(string Key, string SubKey, string StrValue)
@@ -493,6 +498,7 @@ public class cGlobal
         Microsoft.Win32.RegistryKey rk = Microsoft.Win32.Registry.CurrentUser;
         rk = rk.CreateSubKey("Software\\VB and VBA Program Settings\\" + RegeditName + "\\" + Key);
         rk.SetValue(SubKey, StrValue);
+        rk.Close();
     }
 
 }

@@ -178,7 +178,8 @@ public class cAudioPhotoVideo
             fVideoOn = false;
             fPhotoOn = false;
             VideoPlayer.Visible = false;
-            if (pExt == ".JPG" || pExt == ".BMP" || pExt == ".ICO" || pExt == ".GIF" || pExt == ".PNG" || pExt == ".TIF")
+            // As in PlayPhotoVideo, "a.jpeg" gives "JPEG" without the dot.
+            if (pExt == ".JPG" || pExt == ".BMP" || pExt == ".ICO" || pExt == ".GIF" || pExt == ".PNG" || pExt == ".TIF" || pExt == "JPEG")
                 fPhotoOn = true;
             else if (pExt == ".MOV" || pExt == ".WMV" || pExt == ".AVI" ||
                 pExt == ".MPG" || pExt == ".MP4" || pExt == ".3GP" || pExt == ".VOB")
@@ -189,6 +190,8 @@ public class cAudioPhotoVideo
             if (fVideoOn)
             {
                 VideoPlayer.URL = FileName;
+                // ReSizeMedia sizes only loaded media.
+                fMediaLoaded = true;
 
                 // These take the control size, and ReSizeMedia then overwrites them with the
                 // source dimensions.
@@ -204,6 +207,7 @@ public class cAudioPhotoVideo
                 Picture1.Image = null;
                 Picture1.SizeMode = PictureBoxSizeMode.Zoom;
                 Picture1.Load(FileName);
+                fMediaLoaded = true;
                 vHeight = Picture1.Image.Height;
                 vWidth = Picture1.Image.Width;
                 ReSizeMedia(Panel1, Picture1);
@@ -245,6 +249,8 @@ public class cAudioPhotoVideo
             fAudioEnded = false;
             fAudioOn = true;
             audio.URL = FileName;
+            // Removed first, so the player keeps one subscription however many songs play.
+            audio.PlayStateChange -= new AxWMPLib._WMPOCXEvents_PlayStateChangeEventHandler(audio_Ending);
             audio.PlayStateChange += new AxWMPLib._WMPOCXEvents_PlayStateChangeEventHandler(audio_Ending);
             fMediaLoaded = true;
             audio.Ctlcontrols.play();
@@ -346,9 +352,8 @@ public class cAudioPhotoVideo
     //
     public void Audio_Disposed()
     {
-        // fMediaLoaded is shared with the video path, so it also gates disposal of the audio
-        // control.
-        if (fMediaLoaded)
+        // Gated on fAudioOn: fMediaLoaded is shared with the video path, which may have cleared it.
+        if (fAudioOn)
         {
             audio.Dispose();
             fMediaLoaded = false;

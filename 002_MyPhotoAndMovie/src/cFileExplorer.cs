@@ -72,7 +72,9 @@ class cFileExplorer
                 //
                 // * Set real directory with node name
                 //
-                if (G.PhotoDir2.ToUpper().IndexOf(drive.Name.ToUpper()) >= 0)
+                // The start directory is PhotoStartupDir, or PhotoDir2 when it is empty, as in
+                // EnumerateDirectory.
+                if ((G.PhotoStartupDir != "" ? G.PhotoStartupDir : G.PhotoDir2).ToUpper().IndexOf(drive.Name.ToUpper()) >= 0)
                     treeNode.Expand();
                 // True once any drive is added. No drives or an exception leaves false.
                 fRet = true;
@@ -177,7 +179,18 @@ class cFileExplorer
                 //
                 // * Media file 만 표시
                 //
-                if (Directory.GetDirectories(dirInfo.FullName).Count() == 0)
+                // A folder that cannot be read, such as a hidden profile junction, is left out
+                // and the listing goes on.
+                string[] subDirs;
+                try
+                {
+                    subDirs = Directory.GetDirectories(dirInfo.FullName);
+                }
+                catch (Exception)
+                {
+                    continue;
+                }
+                if (subDirs.Count() == 0)
                 {
                     // A folder with no subfolders is listed only if it holds a media file. Folders
                     // with subfolders are always listed.
@@ -211,8 +224,9 @@ class cFileExplorer
                 // PhotoStartupDir takes precedence, and PhotoDir2 is used when it is empty.
                 if (pStart == "") pStart = G.PhotoDir2;
                 // Every folder on the path to the start directory is expanded, and pNode ends at
-                // the deepest one. Only an exact match, with a trailing separator, is selected.
-                if (pStart.ToUpper().IndexOf(dirInfo.FullName.ToUpper()) >= 0)
+                // the deepest one. The separator keeps a sibling whose name is a prefix, such as
+                // Trip for Trip2, out. Only an exact match is selected.
+                if (pStart.ToUpper().IndexOf(dirInfo.FullName.ToUpper() + Path.DirectorySeparatorChar) >= 0)
                 {
                     directoryNode.Expand();
                     pNode = directoryNode;
@@ -253,8 +267,8 @@ class cFileExplorer
         {
         }
 
-        // An exception, such as access denied, ends the listing silently. The node keeps whatever
-        // was already added.
+        // An exception, such as access denied to this folder itself, ends the listing silently. The
+        // node keeps whatever was already added.
         return parentNode;
     }
 

@@ -175,15 +175,16 @@ public class cGlobal
 			if (fAllDirectories)
 			{
 				// OrderBy is stable, so the second OrderBy makes DirectoryName the main key and
-				// keeps LastWriteTime or Name as the order inside each folder.
-				if (strOrderBy == "CreateTime" || strOrderBy == "Random")
+				// keeps LastWriteTime or Name as the order inside each folder. The default
+				// "CreateDate" is the time order too, as in Get_FilesList.
+				if (strOrderBy == "CreateTime" || strOrderBy == "CreateDate" || strOrderBy == "Random")
 					sd = Directory.GetFiles(PhotoDir2, "*.*", SearchOption.AllDirectories).Select(fn => new FileInfo(fn)).OrderBy(f => f.LastWriteTime).OrderBy(f => f.DirectoryName);
 				else
 					sd = Directory.GetFiles(PhotoDir2, "*.*", SearchOption.AllDirectories).Select(fn => new FileInfo(fn)).OrderBy(f => f.Name).OrderBy(f => f.DirectoryName);
 			}
 			else
 			{
-				if (strOrderBy == "CreateTime" || strOrderBy == "Random")
+				if (strOrderBy == "CreateTime" || strOrderBy == "CreateDate" || strOrderBy == "Random")
 					sd = Directory.GetFiles(PhotoDir2, "*.*", SearchOption.TopDirectoryOnly).Select(fn => new FileInfo(fn)).OrderBy(f => f.LastWriteTime);
 				else
 					sd = Directory.GetFiles(PhotoDir2, "*.*", SearchOption.TopDirectoryOnly).Select(fn => new FileInfo(fn)).OrderBy(f => f.Name);
@@ -229,10 +230,12 @@ public class cGlobal
 			if (t >= 0) PhotoCnt = t;
 
 		}
-		catch (Exception)
+		catch (Exception e)
 		{
-			// On any failure the list is null while the counters keep their earlier values.
+			// On any failure the list is null and counted empty, and the error is logged.
 			PhotoFiles = null;
+			TotalPhotoCnt = TotalPhotoCnt2 = PhotoCnt = 0;
+			WriteErrorLog("Unexpected Error : get_SortedFiles - " + PhotoDir2 + ". " + e.Message);
 		}
 
 	}
@@ -294,9 +297,11 @@ public class cGlobal
 			if (t >= 0) PhotoCnt = t;
 
 		}
-		catch (Exception)
+		catch (Exception e)
 		{
 			PhotoFiles = null;
+			TotalPhotoCnt = PhotoCnt = 0;
+			WriteErrorLog("Unexpected Error : get_SortedFiles2 - " + PhotoDir2 + ". " + e.Message);
 		}
 
 	}
@@ -357,9 +362,10 @@ public class cGlobal
 			}
 			DirCnt = (st == -1) ? 0 : st;
 		}
-		catch (Exception)
+		catch (Exception e)
 		{
 			DirCnt = 0;
+			WriteErrorLog("Unexpected Error : Get_Folders - " + PhotoDir2 + ". " + e.Message);
 		}
 	}
 
@@ -514,6 +520,7 @@ public class cGlobal
 		// missing value reads as "".
 		rk = rk.CreateSubKey(@"Software\" + RegeditName + @"\" + Key);
 		StrValue = rk.GetValue(SubKey, "").ToString();
+		rk.Close();
 	}
 	public void SaveToRegistry(string Key, string SubKey, string StrValue)
 	{
@@ -531,6 +538,7 @@ public class cGlobal
 		// with them under the name RegeditName.
 		rk = rk.CreateSubKey(@"Software\VB and VBA Program Settings\" + RegeditName + @"\" + Key);
 		StrValue = rk.GetValue(SubKey, "").ToString();
+		rk.Close();
 	}
 	public void SaveToRegistry2(string Key, string SubKey, string StrValue)
 	{

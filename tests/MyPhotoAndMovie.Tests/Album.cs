@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Linq;
@@ -64,6 +65,46 @@ static class Album
             bmp.UnlockBits(data);
             int rgb = color.ToArgb() & 0xFFFFFF;
             return pixels.Count(p => (p & 0xFFFFFF) == rgb);
+        }
+    }
+
+    [StructLayout(LayoutKind.Sequential)]
+    struct CapHeader { public uint version; public int pid; }
+    [StructLayout(LayoutKind.Sequential)]
+    struct CapData { public uint effective, permitted, inheritable; }
+    [DllImport("libc")] static extern int capget(ref CapHeader header, [In, Out] CapData[] data);
+    [DllImport("libc")] static extern int capset(ref CapHeader header, CapData[] data);
+    [DllImport("libc")] static extern int chmod(string path, uint mode);
+
+    /// <summary>
+    /// A folder that only root can read.
+    /// </summary>
+    public static string Unreadable(string dir)
+    {
+        Directory.CreateDirectory(dir);
+        chmod(dir, 0);
+        return dir;
+    }
+
+    /// <summary>
+    /// Runs an action on this thread without root's right to read every folder, as a user's
+    /// program meets an unreadable one; Linux keeps these rights for each thread.
+    /// </summary>
+    public static void AsUser(Action action)
+    {
+        var header = new CapHeader { version = 0x20080522 };
+        var saved = new CapData[2];
+        capget(ref header, saved);
+        var user = (CapData[])saved.Clone();
+        user[0].effective &= ~6u;   // CAP_DAC_OVERRIDE and CAP_DAC_READ_SEARCH
+        capset(ref header, user);
+        try
+        {
+            action();
+        }
+        finally
+        {
+            capset(ref header, saved);
         }
     }
 

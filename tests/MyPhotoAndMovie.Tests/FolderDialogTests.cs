@@ -57,6 +57,7 @@ public class FolderDialogTests : IDisposable
         Album.Picture(Path.Combine(root, "parent", "child"), "b.png", Color.Red);
         Album.File(root, "x.txt", 1);
         Album.File(root, "y.mp4", 1);
+        Album.Unreadable(Path.Combine(root, "locked"));
         var G = new cGlobal { PhotoStartupDir = Path.Combine(root, "parent", "child") + Sep };
         var tv = new TreeView { PathSeparator = Sep.ToString() };
         var fe = new cFileExplorer(G) { tv = tv };
@@ -64,7 +65,7 @@ public class FolderDialogTests : IDisposable
         top.Nodes.Add("");
         tv.Nodes.Add(top);
 
-        fe.EnumerateDirectory(top);
+        Album.AsUser(() => fe.EnumerateDirectory(top));
         Assert.Equal(new[] { "parent", "with-media", "y.mp4" }, top.Nodes.Cast<TreeNode>().Select(n => n.Text).OrderBy(t => t));
         Assert.Equal("file", Child(top, "y.mp4").Tag);
         TreeNode parent = Child(top, "parent");

@@ -33,6 +33,7 @@ public class GlobalTests
         string sub;
         string root = Tree(out sub);
         cGlobal G = Global(root);
+        G.strOrderBy = "FileName";
         G.get_SortedFiles(true);
         Assert.Equal(new[] { Path.Combine(root, "a.png"), Path.Combine(root, "b.jpg"), Path.Combine(sub, "a.jpeg"), Path.Combine(sub, "c.mp4") },
             G.PhotoFiles.Take(G.TotalPhotoCnt));
@@ -41,10 +42,26 @@ public class GlobalTests
 
         G.get_SortedFiles(false);
         Assert.Equal(new[] { Path.Combine(root, "a.png"), Path.Combine(root, "b.jpg") }, G.PhotoFiles.Take(G.TotalPhotoCnt));
+
+        // A folder that cannot be read leaves no list, counted empty, and a log line.
+        Album.Unreadable(Path.Combine(sub, "locked"));
+        string before = Environment.CurrentDirectory;
+        Environment.CurrentDirectory = Album.NewFolder();
+        try
+        {
+            Album.AsUser(() => G.get_SortedFiles(true));
+            Assert.Null(G.PhotoFiles);
+            Assert.Equal(new[] { 0, 0, 0 }, new[] { G.TotalPhotoCnt, G.TotalPhotoCnt2, G.PhotoCnt });
+            Assert.StartsWith("Unexpected Error : get_SortedFiles - " + G.PhotoDir2, File.ReadAllText("Error_Found.log"));
+        }
+        finally
+        {
+            Environment.CurrentDirectory = before;
+        }
     }
 
     [Fact]
-    public void CreateTimeAndRandomSortByWriteTimeInsideEachFolder()
+    public void CreateTimeTheDefaultCreateDateAndRandomSortByWriteTimeInsideEachFolder()
     {
         string sub;
         string root = Tree(out sub);
@@ -52,7 +69,7 @@ public class GlobalTests
         File.SetLastWriteTime(Path.Combine(root, "b.jpg"), new DateTime(2020, 1, 1));
         File.SetLastWriteTime(Path.Combine(sub, "c.mp4"), new DateTime(2019, 1, 1));
         cGlobal G = Global(root);
-        foreach (string order in new[] { "CreateTime", "Random" })
+        foreach (string order in new[] { "CreateTime", "CreateDate", "Random" })
         {
             G.strOrderBy = order;
             G.get_SortedFiles(true);
@@ -65,6 +82,7 @@ public class GlobalTests
     {
         string sub;
         cGlobal G = Global(Tree(out sub));
+        G.strOrderBy = "FileName";
         G.PhotoStartupDir = sub + Path.DirectorySeparatorChar;
         G.get_SortedFiles(true);
         Assert.Equal(2, G.PhotoCnt);

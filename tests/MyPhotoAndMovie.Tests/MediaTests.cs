@@ -46,9 +46,10 @@ public class MediaTests
         Assert.True(V.fPhotoOn && picture.Visible && !player.Visible);
         Assert.Equal(new Rectangle(10, 70, 400, 200), picture.Bounds);
 
-        // The program measures the next page with the cells' objects, which have loaded media.
+        // The program measures the next page with the staging slots' objects, new ones too.
         var picture2 = new PictureBox();
-        V.GetPhotoVideoInfo(panel, picture2, player, file, ref RC, ref ErrMsg);
+        string jpeg = Album.Picture(Album.NewFolder(), "a.jpeg", Color.Red, 200, 100);
+        new cAudioPhotoVideo().GetPhotoVideoInfo(panel, picture2, player, jpeg, ref RC, ref ErrMsg);
         Assert.Equal(new Rectangle(10, 70, 400, 200), picture2.Bounds);
         Assert.False(picture2.Visible);
     }

@@ -49,6 +49,11 @@ namespace MyPhotoAndMovie
         /// Index of the last item placed; saved on exit.
         /// </summary>
         private int savX = 0;
+        /// <summary>
+        /// One generator for random mode: new ones made in a tight loop can share a time seed and
+        /// give the same index.
+        /// </summary>
+        private System.Random random = new System.Random();
         private bool fFirstTime = true;
         private bool fFitImage = true;
         private bool fFocusTxtCmd = false;
@@ -550,7 +555,7 @@ namespace MyPhotoAndMovie
                 }
             }
             // "2 Sec" gives 2000 ms, "0.1 Sec" gives 100.
-            timer2.Interval = (int)(System.Convert.ToDecimal(cobSpeed.Text.Replace("Sec", "").Trim()) * 1000);
+            timer2.Interval = (int)(System.Convert.ToDecimal(cobSpeed.Text.Replace("Sec", "").Trim(), System.Globalization.CultureInfo.InvariantCulture) * 1000);
             f1stPage = true;
             timer2.Enabled = true;
             // Shows the first page now instead of after one interval.
@@ -916,8 +921,8 @@ namespace MyPhotoAndMovie
             // PhotoCnt is where the next page starts. Random mode keeps no position.
             if (!G.fRandomize)
                 G.PhotoCnt = x;
-            // The number of items the page covers, used by PrevScreen. PicCntPlus is added at the
-            // end of the method.
+            // The number of items the page covers, used by PrevScreen. The fill cells shown,
+            // fillCnt, are added at the end of the method.
             TotalItemLastScreen = PicCnt;
             fillCnt = PicCntPlus;
             if (G.RowCnt == 1 && G.ColCnt == 2 ||
@@ -1035,6 +1040,8 @@ namespace MyPhotoAndMovie
                 if (!G.fRandomize)
                     G.PhotoCnt = x;     // x is set from last loop        
             }
+            else
+                fillCnt = 0;    // no fill strip on this page
 
             // Reset so the next page can use staging and the fill strip.
             fVideoFound = false;
@@ -1049,7 +1056,7 @@ namespace MyPhotoAndMovie
                 msgbox.Show(this, "", tabCnt);
             }
 
-            TotalItemLastScreen = TotalItemLastScreen + PicCntPlus;
+            TotalItemLastScreen = TotalItemLastScreen + fillCnt;
             Cursor.Current = Cursors.Default;
             timer3.Enabled = true;
             if (MusicPlayStatus == "Y" || (fFromAlbum && fMusicOn))
@@ -1067,13 +1074,13 @@ namespace MyPhotoAndMovie
             String xDisplayFullName = "";
 
             if (G.fRandomize)
-                rnd = new System.Random();
+                rnd = random;
 
             x = PhotoCnt;
             while (true)
             {
                 if (G.fRandomize)
-                    x = rnd.Next(0, G.PhotoFiles.Count() - 1);
+                    x = rnd.Next(0, G.PhotoFiles.Count());   // the upper bound is exclusive
                 if (x >= G.TotalPhotoCnt || x < 0)
                     x = 0;
                 if (G.PhotoFiles[x] != null)
@@ -1289,9 +1296,11 @@ namespace MyPhotoAndMovie
 
         private void btnStartStop_Click(object sender, EventArgs e)
         {
-            if (timer2.Enabled)
+            // While a video plays timer3 polls and timer2 waits, so either means the show runs.
+            if (timer2.Enabled || timer3.Enabled)
             {
                 timer2.Enabled = false;
+                timer3.Enabled = false;
                 btnStartStop.Text = "Start";
                 timer4.Enabled = false;
             }
@@ -1329,7 +1338,7 @@ namespace MyPhotoAndMovie
         private void cobSpeed_SelectedIndexChanged(object sender, EventArgs e)
         {
             int y;
-            y = (int)(Convert.ToDecimal(cobSpeed.Text.Replace("Sec", "").Trim()) * 1000);
+            y = (int)(Convert.ToDecimal(cobSpeed.Text.Replace("Sec", "").Trim(), System.Globalization.CultureInfo.InvariantCulture) * 1000);
             G.SaveToRegistry("SlideShow", "Speed", y.ToString());
             timer2.Interval = y;
         }
@@ -1495,8 +1504,9 @@ namespace MyPhotoAndMovie
         {
             if (btnBrowse.Visible)
             {
-                // Undoes the 8 s interval set while hovering.
-                timer2.Interval = (int)(System.Convert.ToDecimal(cobSpeed.Text.Replace("Sec", "").Trim()) * 1000);
+                // Undoes the 8 s intervals set while hovering.
+                timer4.Interval = 3000;
+                timer2.Interval = (int)(System.Convert.ToDecimal(cobSpeed.Text.Replace("Sec", "").Trim(), System.Globalization.CultureInfo.InvariantCulture) * 1000);
                 btnMusic.Visible = false;
                 btnBrowse.Visible = false;
                 btnNext.Visible = false;

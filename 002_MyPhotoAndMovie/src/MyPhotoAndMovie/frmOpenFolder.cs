@@ -46,6 +46,8 @@ namespace MyPhotoAndMovie
         {
             string originalPhotoDir2 = G.PhotoDir2;
             string originalLastDisplayFullName = G.LastDisplayFullName;
+            string originalPhotoStartupDir = G.PhotoStartupDir, originalOrderBy = G.strOrderBy;
+            bool originalAllSubFolders = G.fAllSubFolders, originalRandomize = G.fRandomize;
             btnChoose.Enabled = false;
             G.fChooseFolder = true;
 
@@ -113,6 +115,11 @@ namespace MyPhotoAndMovie
                 btnChoose.Enabled = true;
                 G.PhotoDir2 = originalPhotoDir2;
                 G.LastDisplayFullName = originalLastDisplayFullName;
+                // The options set above are put back too, so the list is the previous album's.
+                G.PhotoStartupDir = originalPhotoStartupDir;
+                G.strOrderBy = originalOrderBy;
+                G.fAllSubFolders = originalAllSubFolders;
+                G.fRandomize = originalRandomize;
                 G.get_SortedFiles(G.fAllSubFolders);
                 return; // no updates for G.PhotoDir2
             }
