@@ -1,4 +1,7 @@
+using System;
+using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using MyPhotoAndMovie;
 using Xunit;
@@ -39,13 +42,40 @@ public class SlideShowFormTests
         }
     }
 
+    /// <summary>
+    /// The test host's command line names no Subject, so the show has nothing and asks for an album.
+    /// </summary>
+    [Fact]
+    public void ClosingTheChangeAlbumDialogWithNothingToShowEndsTheShow()
+    {
+        Exception error = null;
+        ThreadExceptionEventHandler record = (s, e) => error = e.Exception;
+        Application.ThreadException += record;
+        var closer = new System.Windows.Forms.Timer { Interval = 500 };
+        closer.Tick += (s, e) => Application.OpenForms.OfType<frmOpenFolder>().ToList().ForEach(f => f.Close());
+        closer.Start();
+        try
+        {
+            var form = new frmMyPhotoMovie(new cGlobal());
+            form.Show();
+            Album.Pump(2500);
+            Assert.Null(error);
+            Assert.True(form.IsDisposed);
+        }
+        finally
+        {
+            closer.Dispose();
+            Application.ThreadException -= record;
+        }
+    }
+
     [Fact]
     public void SpeedsPickTheItemOfTheSameDurationAndSetThePageTimer()
     {
         using (var form = new frmMyPhotoMovie(new cGlobal()))
         {
             var speed = Member<ComboBox>(form, "cobSpeed");
-            var timer2 = Member<Timer>(form, "timer2");
+            var timer2 = Member<System.Windows.Forms.Timer>(form, "timer2");
             Call(form, "SetSpeed", 3000);
             Assert.Equal("3 Sec", speed.Text);
             Assert.Equal(3000, timer2.Interval);

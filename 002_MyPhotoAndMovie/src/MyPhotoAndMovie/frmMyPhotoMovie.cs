@@ -451,6 +451,12 @@ namespace MyPhotoAndMovie
             // If there are no photos or the folder is gone, ask for a folder before loading.
             if (G.TotalPhotoCnt == 0 || !Directory.Exists(G.PhotoDir2))
                 btnBrowse_Click(sender, e);
+            // The dialog closed without an album leaves nothing to show, and the program ends.
+            if (G.TotalPhotoCnt == 0 || G.PhotoFiles == null)
+            {
+                Close();
+                return;
+            }
             LoadPhotoVideo(sender, e);
             fFirstTime = false;
             txtCmd.Focus();
