@@ -148,7 +148,7 @@ public class ProgramTests
         string dir = SixPictures();
         using (var run = new ProgramRun())
         {
-            // S stops the show while timer2 waits for the next page, from half a second after a page.
+            // S stops the show both while timer3 checks for videos and while timer2 waits for the next page.
             run.Start(dir, "AlbumOrSubject=S", Subject(dir), "Size=2", "DisplayMode=Actual", "Speed=3000", "MusicPath=None");
             Assert.True(Album.WaitFor(() => Album.OnScreen(Red) > Seen));
             Thread.Sleep(600);
