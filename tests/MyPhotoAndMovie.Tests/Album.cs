@@ -108,6 +108,23 @@ static class Album
         }
     }
 
+    /// <summary>
+    /// Runs an action with this folder as the working directory, where the error log goes.
+    /// </summary>
+    public static void InFolder(string dir, Action action)
+    {
+        string before = Environment.CurrentDirectory;
+        Environment.CurrentDirectory = dir;
+        try
+        {
+            action();
+        }
+        finally
+        {
+            Environment.CurrentDirectory = before;
+        }
+    }
+
     public static bool WaitFor(Func<bool> condition, int milliseconds = 15000)
     {
         var watch = Stopwatch.StartNew();

@@ -45,19 +45,13 @@ public class GlobalTests
 
         // A folder that cannot be read leaves no list, counted empty, and a log line.
         Album.Unreadable(Path.Combine(sub, "locked"));
-        string before = Environment.CurrentDirectory;
-        Environment.CurrentDirectory = Album.NewFolder();
-        try
+        Album.InFolder(Album.NewFolder(), () =>
         {
             Album.AsUser(() => G.get_SortedFiles(true));
             Assert.Null(G.PhotoFiles);
             Assert.Equal(new[] { 0, 0, 0 }, new[] { G.TotalPhotoCnt, G.TotalPhotoCnt2, G.PhotoCnt });
             Assert.StartsWith("Unexpected Error : get_SortedFiles - " + G.PhotoDir2, File.ReadAllText("Error_Found.log"));
-        }
-        finally
-        {
-            Environment.CurrentDirectory = before;
-        }
+        });
     }
 
     [Fact]
@@ -205,19 +199,13 @@ public class GlobalTests
     [Fact]
     public void TheErrorLogSkipsOnlyARepeatOfTheLastMessage()
     {
-        string before = Environment.CurrentDirectory;
-        Environment.CurrentDirectory = Album.NewFolder();
-        try
+        Album.InFolder(Album.NewFolder(), () =>
         {
             var G = new cGlobal();
             foreach (string msg in new[] { "A", "A", "B", "A" })
                 G.WriteErrorLog(msg);
             Assert.Equal(new[] { "A", "B", "A" }, File.ReadAllLines("Error_Found.log"));
-        }
-        finally
-        {
-            Environment.CurrentDirectory = before;
-        }
+        });
     }
 
     [Fact]

@@ -87,9 +87,7 @@ public class MediaTests
     {
         string dir = Album.NewFolder();
         string file = Album.File(dir, "broken.jpg", 10);
-        string before = System.Environment.CurrentDirectory;
-        System.Environment.CurrentDirectory = dir;
-        try
+        Album.InFolder(dir, () =>
         {
             new cAudioPhotoVideo().PlayPhotoVideo(true, panel, picture, player, file, ref RC, ref ErrMsg);
             Assert.Equal(3, RC);
@@ -99,10 +97,6 @@ public class MediaTests
             Assert.Equal(2, log.Length);
             Assert.StartsWith("Unexpected Error : PlayPhotoVideo - " + file, log[0]);
             Assert.StartsWith("Unexpected Error : GetPhotoVideoInfo - " + file, log[1]);
-        }
-        finally
-        {
-            System.Environment.CurrentDirectory = before;
-        }
+        });
     }
 }

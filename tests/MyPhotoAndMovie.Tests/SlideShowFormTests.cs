@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using MyPhotoAndMovie;
 using Xunit;
@@ -49,9 +48,9 @@ public class SlideShowFormTests
     public void ClosingTheChangeAlbumDialogWithNothingToShowEndsTheShow()
     {
         Exception error = null;
-        ThreadExceptionEventHandler record = (s, e) => error = e.Exception;
+        System.Threading.ThreadExceptionEventHandler record = (s, e) => error = e.Exception;
         Application.ThreadException += record;
-        var closer = new System.Windows.Forms.Timer { Interval = 500 };
+        var closer = new Timer { Interval = 500 };
         closer.Tick += (s, e) => Application.OpenForms.OfType<frmOpenFolder>().ToList().ForEach(f => f.Close());
         closer.Start();
         try
@@ -75,7 +74,7 @@ public class SlideShowFormTests
         using (var form = new frmMyPhotoMovie(new cGlobal()))
         {
             var speed = Member<ComboBox>(form, "cobSpeed");
-            var timer2 = Member<System.Windows.Forms.Timer>(form, "timer2");
+            var timer2 = Member<Timer>(form, "timer2");
             Call(form, "SetSpeed", 3000);
             Assert.Equal("3 Sec", speed.Text);
             Assert.Equal(3000, timer2.Interval);
